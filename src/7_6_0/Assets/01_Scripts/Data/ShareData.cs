@@ -1,0 +1,7 @@
+/*
+ * シーン間で共有するデータ ※保存しない
+ */
+public class ShareData {
+
+	public MonsterId.ID mGetNewDatabase = MonsterId.ID.ZERO;	// 新しく図鑑に載ったモンスター ※ないときZERO
+}
