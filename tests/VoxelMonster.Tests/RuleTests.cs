@@ -18,6 +18,7 @@ public static class Fresh
 		AudioSource.OneShots.Clear();
 		Application.OpenedURLs.Clear();
 		Application.Quitted = false;
+		AdMobManager.Instance.Requests.Clear();
 	}
 
 	// The next Global.Instance reads the save folder again, as at the game's start.
