@@ -23,6 +23,8 @@ public static class Player
 		["Title"] = (typeof(TitleManager), new[] { "DEBUG_PANEL", "CREDIT_PANEL" }),
 		["ColorEdit"] = (typeof(ColorEditManager), new string[0]),
 		["Debug"] = (typeof(DebugManager), new string[0]),
+		["Breeding"] = (typeof(BreedingManager), new[] { "DUMBBELL", "PENCIL", "BALL", "BOOK", "SHIT",
+			"DECO_TV", "DECO_FRIDGE", "DECO_TOILET", "DECO_EXCALIBUR", "DECO_STATUE", "DECO_HOURGLASS" }),
 	};
 
 	public static int Main(string[] args)
