@@ -114,8 +114,8 @@ public static class Player
 				return null;
 		}
 		int dot = words[0].LastIndexOf('.');
-		Component target = Find(words[0].Substring(0, Math.Max(dot, 0)))
-			?? throw new ArgumentException("no active " + words[0].Substring(0, Math.Max(dot, 0)));
+		string typeName = words[0].Substring(0, Math.Max(dot, 0));
+		Component target = Find(typeName) ?? throw new ArgumentException("no active " + typeName);
 		int given = arg == null ? 0 : 1;
 		MethodInfo method = target.GetType().GetMethods().FirstOrDefault(m => m.Name == words[0].Substring(dot + 1)
 			&& m.GetParameters().Count(p => !p.HasDefaultValue) <= given && given <= m.GetParameters().Length)
