@@ -51,7 +51,7 @@ public class BreedingTests
 	}
 
 	[Fact]
-	public void DebugWarpsSetTheResumeTimeAndTheEncounterClearsTheEnemy()
+	public void DebugWarpsSetTheResumeTimeAndTheEncounterBringsANewEnemy()
 	{
 		long now = TimeUtil.GetUnixTime(System.DateTime.Now);
 		Global.Instance.ChangeMonster(MonsterId.ID.SLIME, false);
@@ -70,8 +70,11 @@ public class BreedingTests
 		Global.Instance.GetEnemyData().InitDataByLevel(MonsterId.ID.SPIDER, 3);
 		Player.Load("Debug");
 		Player.Do("DebugManager.EncountEnemy");
-		Assert.Equal((0, 1), (Global.Instance.GetEnemyData().GetLife(), Fresh.Save.mEnemyWaitTime));
-		Assert.Equal(MonsterId.ID.ZERO, Room.GetEnemyId());
+		EnemyData enemy = Global.Instance.GetEnemyData();
+		Assert.NotEqual(MonsterId.ID.ZERO, Room.GetEnemyId());
+		Assert.Equal((Room.GetEnemyId(), 0), (enemy.GetMonsterId(), Fresh.Save.mEnemyWaitTime));
+		Assert.True(enemy.GetLife() > 0 && Room.BTN_BATTLE.BUTTON.interactable);
+		Assert.Equal("Lv." + enemy.GetLevel(), ButtonText(Room.BTN_BATTLE.BUTTON));
 	}
 
 	[Fact]

@@ -37,6 +37,18 @@ public class BreedingManager : SceneManagerBase {
 	protected override void SubUpdateBySec() {
 		base.SubUpdateBySec();
 		ROOM.UpdateRoomBySec( false );
+
+		// 敵の出現
+		SaveData wSaveData = Global.Instance.GetSaveData();
+		if( wSaveData.mEnemyWaitTime > 0 ) {
+			wSaveData.mEnemyWaitTime--;
+			if( wSaveData.mEnemyWaitTime == 0 && Global.Instance.GetEnemyData().GetLife() <= 0 ) {
+				ROOM.ENEMY.ChangeRandomMonster( true );
+				int wLevel = RandomManager.Instance.GetIntRand( 1, 100 );
+				Global.Instance.GetEnemyData().InitDataByLevel( ROOM.GetEnemyId(), wLevel );
+				ROOM.ChangeEnemy( ROOM.GetEnemyId(), wLevel );
+			}
+		}
 	}
 
 	/*
