@@ -231,8 +231,8 @@ public class Monster : ObjBase
 			return;
 		}
 
-		// 回転待ち
-		if( this.mRotateNum > 0 && this.mLeftFlgTmp == this.mLeftFlgFix ) {
+		// 回転待ち ※タマゴと静止中は回れないので待たない
+		if( this.mRotateNum > 0 && ( this.mLeftFlgTmp == this.mLeftFlgFix || this.mParam.IsEgg() || this.mDontMoveFlg ) ) {
 			this.ChangeLeftFlg( !this.IsLeft(), false, 1 );
 			this.mRotateNum--;
 		}

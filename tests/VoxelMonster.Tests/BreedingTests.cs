@@ -178,6 +178,9 @@ public class BreedingTests
 		float x = Room.MONSTER.transform.localPosition.x;
 		Player.Do("wait 2");
 		Assert.Equal(x, Room.MONSTER.transform.localPosition.x);
+		Assert.Equal(true, Player.Do("RoomManager.DoTraining HP"));
+		Player.Do("wait 3");
+		Assert.True(Room.IsMonsterFreeTime(true));
 		Player.Do("RoomManager.ChangeDecoration TV");
 		Player.Do("wait 1");
 		Assert.NotEqual(x, Room.MONSTER.transform.localPosition.x);

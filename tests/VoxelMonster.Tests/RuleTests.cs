@@ -147,8 +147,10 @@ public class RuleTests
 		Assert.Equal(0f, slime.transform.localEulerAngles.y);
 
 		Monster egg = NewMonster(MonsterId.ID.EGG);
+		egg.DoRotate(4);
 		Run(egg, 2f);
 		Assert.Equal(0f, egg.transform.localPosition.x);
+		Assert.True(egg.IsFreeTime(true));
 	}
 
 	[Fact]
