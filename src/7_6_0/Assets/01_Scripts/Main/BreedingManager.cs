@@ -44,7 +44,7 @@ public class BreedingManager : SceneManagerBase {
 			wSaveData.mEnemyWaitTime--;
 			if( wSaveData.mEnemyWaitTime == 0 && Global.Instance.GetEnemyData().GetLife() <= 0 ) {
 				ROOM.ENEMY.ChangeRandomMonster( true );
-				int wLevel = RandomManager.Instance.GetIntRand( 1, 100 );
+				int wLevel = RandomManager.Instance.GetIntRand( 1, 101 );
 				Global.Instance.GetEnemyData().InitDataByLevel( ROOM.GetEnemyId(), wLevel );
 				ROOM.ChangeEnemy( ROOM.GetEnemyId(), wLevel );
 			}
