@@ -8,14 +8,14 @@ public class DebugManager : MonoBehaviour {
 	public Button BTN_EVOLUTION;					// 進化ボタン
 
 	private int mWarpTime;							// 現在から何秒後にワープさせるか
-	private MonsterId.ID mEvoMonstgerId;			// 進化させるモンスターのID
+	private MonsterId.ID mEvoMonsterId;			// 進化させるモンスターのID
 
 	/*
 	 * 初期化
 	 */
 	void Start () {
 		mWarpTime = 0;
-		mEvoMonstgerId = MonsterId.ID.ZERO;
+		mEvoMonsterId = MonsterId.ID.ZERO;
 
 		BTN_WARP.interactable = false;
 	}
@@ -79,8 +79,8 @@ public class DebugManager : MonoBehaviour {
 		try {
 			int wId = int.Parse(monsterId);
 			if( wId < 0 || 176 <= wId ) wId = 0;
-			mEvoMonstgerId = (MonsterId.ID)wId;
-			BTN_EVOLUTION.GetComponentInChildren<Text>().text = MonsterId.GetName( mEvoMonstgerId, false ) + "に進化";
+			mEvoMonsterId = (MonsterId.ID)wId;
+			BTN_EVOLUTION.GetComponentInChildren<Text>().text = MonsterId.GetName( mEvoMonsterId, false ) + "に進化";
 		} catch ( System.Exception ) {}
 	}
 
@@ -88,7 +88,7 @@ public class DebugManager : MonoBehaviour {
 	 * 進化ボタン
 	 */
 	public void DoEvolution () {
-		Global.Instance.ChangeMonster( mEvoMonstgerId, true );
+		Global.Instance.ChangeMonster( mEvoMonsterId, true );
 
 		SceneManager.LoadScene ("Breeding");
 	}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class LogManager  {
 
-	private const int LOG_CHACHE_SIZE = 5;		// メッセージを保存しておく個数
+	private const int LOG_CACHE_SIZE = 5;		// メッセージを保存しておく個数
 
 	private static LogManager mInstance;
 	private List<string> mLogs = new List<string>();
@@ -28,7 +28,7 @@ public class LogManager  {
 	 */
 	public void Log( string msg ) {
 		mLogs.Add( msg );
-		if( mLogs.Count > LOG_CHACHE_SIZE ) {
+		if( mLogs.Count > LOG_CACHE_SIZE ) {
 			mLogs.RemoveAt(0);
 		}
 	}

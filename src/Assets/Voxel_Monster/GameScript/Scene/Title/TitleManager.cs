@@ -221,7 +221,7 @@ public class TitleManager : SceneManagerBase
     private void UpdateInfo()
     {
         //セーブデータ
-        int tmpI = Global.Instance.GetSaveData().mPlayTime;
+        int playTime = Global.Instance.GetSaveData().mPlayTime;
 
         bool isEng = Global.Instance.IsEnglish();
         if (isEng)
@@ -229,7 +229,7 @@ public class TitleManager : SceneManagerBase
             TEXT_INFO.text =
 "\r\nVoxel Monster (Ver" + "1.0.3" + ")" +
 "\r\n\r\n" +
-"Play time\t" + CreateTimeStr(tmpI, isEng) +
+"Play time\t" + CreateTimeStr(playTime, isEng) +
 "\r\n" +
 "Tap num\t" + Global.Instance.GetSaveData().mTapNum +
 "\r\n" +
@@ -241,7 +241,7 @@ public class TitleManager : SceneManagerBase
             TEXT_INFO.text =
 "\r\nボクセルモンスター Ver" + "1.0.3" +
 "\r\n\r\n" +
-"　プレー時間：" + CreateTimeStr(tmpI, isEng) +
+"　プレー時間：" + CreateTimeStr(playTime, isEng) +
 "\r\n" +
 "　タップ回数：" + Global.Instance.GetSaveData().mTapNum +
 "\r\n" +
