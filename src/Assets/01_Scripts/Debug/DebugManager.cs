@@ -78,7 +78,7 @@ public class DebugManager : MonoBehaviour {
 	public void EditEvolutionId ( string monsterId ) {
 		try {
 			int wId = int.Parse(monsterId);
-			if( wId < 0 || 176 <= wId ) wId = 0;
+			if( wId < 0 || (int)MonsterId.ID.NUM <= wId ) wId = 0;
 			mEvoMonsterId = (MonsterId.ID)wId;
 			BTN_EVOLUTION.GetComponentInChildren<Text>().text = MonsterId.GetName( mEvoMonsterId, false ) + "に進化";
 		} catch ( System.Exception ) {}

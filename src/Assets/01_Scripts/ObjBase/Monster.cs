@@ -135,7 +135,7 @@ public class Monster : ObjBase
 	public void ChangeRandomMonster(bool enemyFlg)
 	{
 		for( int i=0; i<10; i++ ) {
-			MonsterId.ID id = (MonsterId.ID)RandomManager.Instance.GetIntRand(1, 176);
+			MonsterId.ID id = (MonsterId.ID)RandomManager.Instance.GetIntRand(1, (int)MonsterId.ID.NUM);
 			if( id != this.mParam.mMonsterId ) {
 				this.ChangeMonster(id, enemyFlg);
 				break;

@@ -86,8 +86,7 @@ public class TitleManager : SceneManagerBase
 
         //タップ
         Color c = TEXT_TAP_TO_START.color;
-        float tmpF = Mathf.Abs(Mathf.Sin((mWorldDegree * 4) * Mathf.Deg2Rad));
-        c.a = tmpF;
+        c.a = Mathf.Abs(Mathf.Sin((mWorldDegree * 4) * Mathf.Deg2Rad));
         TEXT_TAP_TO_START.color = c;
     }
 
