@@ -8,7 +8,7 @@ public class DebugManager : MonoBehaviour {
 	public Button BTN_EVOLUTION;					// 進化ボタン
 
 	private int mWarpTime;							// 現在から何秒後にワープさせるか
-	private MonsterId.ID mEvoMonsterId;			// 進化させるモンスターのID
+	private MonsterId.ID mEvoMonsterId;				// 進化させるモンスターのID
 
 	/*
 	 * 初期化
